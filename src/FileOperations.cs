@@ -11,6 +11,13 @@ namespace Launcher
         public string Message { get; set; }
     }
 
+    public class DownloadInfo
+    {
+        public string filename;
+        public string md5;
+        public long size;
+    }
+
     public class UpdateActions
     {
         public List<DownloadInfo> FilesToDownload { get; set; } = new List<DownloadInfo>();

@@ -1,0 +1,8 @@
+namespace Launcher.Scripts
+{
+    public enum GameType
+    {
+        Launcher,
+        Game
+    }
+}
