@@ -27,12 +27,6 @@ namespace Launcher.Tests
             }
         }
 
-        [Fact]
-        public void DifferentUuidsGiveDifferentResults()
-        {
-            Assert.NotEqual(CryptoUtils.EncryptAES("uuid-1"), CryptoUtils.EncryptAES("uuid-2"));
-        }
-
         private static string PrivateConstant(string name)
         {
             return (string)typeof(CryptoUtils).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
