@@ -205,13 +205,21 @@ namespace Launcher
                 string rootDir = Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
                 string gameDir = Path.Combine(rootDir, "Game");
                 string backupDir = Path.Combine(rootDir, "Game_next");
-                if (Directory.Exists(gameDir))
+                try
                 {
-                    Directory.Delete(gameDir, true);
+                    if (Directory.Exists(gameDir))
+                    {
+                        Directory.Delete(gameDir, true);
+                    }
+                    if (Directory.Exists(backupDir))
+                    {
+                        Directory.Delete(backupDir, true);
+                    }
                 }
-                if (Directory.Exists(backupDir))
+                catch (Exception ex)
                 {
-                    Directory.Delete(backupDir, true);
+                    MessageBox.Show(ex.Message, LocalizationManager.GetString("Error"));
+                    return;
                 }
                 StartUpdateFlow();
             }
@@ -260,13 +268,22 @@ namespace Launcher
                     string gameDir = Path.Combine(Path.GetDirectoryName(currentDir.TrimEnd(Path.DirectorySeparatorChar)), "Game");
                     string backupDir = Path.Combine(Path.GetDirectoryName(currentDir.TrimEnd(Path.DirectorySeparatorChar)), "Game_next");
                     
-                    if (Directory.Exists(gameDir))
+                    try
                     {
-                        Directory.Delete(gameDir, true);
+                        if (Directory.Exists(gameDir))
+                        {
+                            Directory.Delete(gameDir, true);
+                        }
+                        if (Directory.Exists(backupDir))
+                        {
+                            Directory.Delete(backupDir, true);
+                        }
                     }
-                    if (Directory.Exists(backupDir))
+                    catch (Exception ex)
                     {
-                        Directory.Delete(backupDir, true);
+                        MessageBox.Show(ex.Message, LocalizationManager.GetString("Error"));
+                        StartButton.Visibility = Visibility.Visible;
+                        return;
                     }
                     StartUpdateFlow();
                 }
@@ -327,8 +344,7 @@ namespace Launcher
                     {
                         // 备用方案：使用 ShellExecute 方式启动
                         Log("Process.Start returned null with UseShellExecute=false, retrying with UseShellExecute=true");
-                        gameStart.UseShellExecute = true;
-                        gameStart.EnvironmentVariables.Clear();
+                        gameStart = new ProcessStartInfo(gameExePath, gameStart.Arguments) { WorkingDirectory = gameDirPath, UseShellExecute = true };
                         gameProcess = Process.Start(gameStart);
                     }
                 }
@@ -338,8 +354,7 @@ namespace Launcher
                     Log($"Win32Exception with UseShellExecute=false: {w32ex.NativeErrorCode}, retrying with UseShellExecute=true");
                     try
                     {
-                        gameStart.UseShellExecute = true;
-                        gameStart.EnvironmentVariables.Clear();
+                        gameStart = new ProcessStartInfo(gameExePath, gameStart.Arguments) { WorkingDirectory = gameDirPath, UseShellExecute = true };
                         gameProcess = Process.Start(gameStart);
                     }
                     catch (Exception retryEx)
@@ -594,14 +609,14 @@ namespace Launcher
                     DownloadGameRes(downloadInfos, GameType.Launcher, () =>
                     {
                         tcs.SetResult(true);
-                    });
-                    await tcs.Task;
+                    }, () => tcs.SetResult(false));
+                    if (!await tcs.Task) return;
                 }
 
                 // 文件操作
                 string launcherDir = AppDomain.CurrentDomain.BaseDirectory;
                 string baseGameDir = Path.GetDirectoryName(launcherDir.TrimEnd(Path.DirectorySeparatorChar));
-                string backupDir = Path.Combine(baseGameDir, "launcher_backup");
+                string backupDir = Path.Combine(launcherDir, "launcher_backup");
 
                 if (downloadInfos.Any(d => d.filename.EndsWith("Last Z.exe")))
                 {
@@ -609,6 +624,7 @@ namespace Launcher
                     string destExePath = Path.Combine(baseGameDir, "Last Z.exe");
                     if (File.Exists(backupExePath))
                     {
+                        File.Delete(destExePath);
                         File.Move(backupExePath, destExePath);
                     }
                 }
@@ -710,7 +726,7 @@ namespace Launcher
                         Log($"下载完毕开始整合文件");
                         await ApplyGameUpdate_SafeIncremental(actions, remoteManifest, progress);
                         tcs.SetResult(true);
-                    });
+                    }, () => tcs.SetResult(false));
                     await tcs.Task;
                 }
                 else
@@ -1047,7 +1063,7 @@ namespace Launcher
                 string updateFilesDir = Path.Combine(launcherDir, "launcher_backup");
                 if (!Directory.Exists(updateFilesDir))
                 {
-                    Console.WriteLine(LocalizationManager.GetString("ErrorUpdateFilesNotFound", updateFilesDir));
+                    ShowMessage("ErrorUpdateFilesNotFound", updateFilesDir);
                     return;
                 }
 
@@ -1065,7 +1081,7 @@ namespace Launcher
                 string updateExePath = Path.Combine(baseGameDir, "Last Z.exe");
                 if (!File.Exists(updateExePath))
                 {
-                    Console.WriteLine(LocalizationManager.GetString("ErrorUpdaterNotFound", updateExePath));
+                    ShowMessage("ErrorUpdaterNotFound", updateExePath);
                     return;
                 }
 
@@ -1075,7 +1091,7 @@ namespace Launcher
             }
             catch (Exception ex)
             {
-                Console.WriteLine(LocalizationManager.GetString("FatalErrorStartingUpdate", ex.Message));
+                ShowMessage("FatalErrorStartingUpdate", ex.Message);
             }
         }
         
@@ -1094,7 +1110,7 @@ namespace Launcher
             Log(message);
         }
         
-        public void DownloadGameRes(List<DownloadInfo> downloadInfos,GameType _type , Action onCompleteCallback)
+        public void DownloadGameRes(List<DownloadInfo> downloadInfos,GameType _type , Action onCompleteCallback, Action onFailCallback = null)
         {
             string backupPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _type == GameType.Game ? "game_backup" : "launcher_backup");
 
@@ -1118,7 +1134,7 @@ namespace Launcher
                 (allSuccess, failedFiles) =>
                 {
                     if (allSuccess) onCompleteCallback?.Invoke();
-                    else ShowMessage("DownloadFail", failedFiles.Count);
+                    else { ShowMessage("DownloadFail", failedFiles.Count); onFailCallback?.Invoke(); }
                 },
                 (fileName, success, error, savedPath) =>
                 {
